@@ -33,8 +33,8 @@ public class GameplayController : MonoBehaviour
     outsideLevel_9_Civilians,
     outsideLevel_10_Civilians;
     /// <summary>
-    /// Start indexes this by the raw level number, so the order of the Add calls decides which set
-    /// each level hides.
+    /// Holds outsideLevel_1_Civilians at index 0; Start takes level N's set at index N - 1, the set
+    /// that its pick-up hides.
     /// </summary>
     private List<GameObject[]> outsideLevel_Civilians = new List<GameObject[]>();
 
@@ -100,7 +100,7 @@ public class GameplayController : MonoBehaviour
         //Civilians
 
         //OutSide Civilians
-        insideLevel_Civilians = outsideLevel_Civilians[levelno];
+        insideLevel_Civilians = outsideLevel_Civilians[levelno - 1];
 
         //Inside Civilians
         inside_civilian1.gameObject.SetActive(false);
