@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads Unity plugin (GoogleMobileAds.Api), an ad service that is not rebuilt:
-// no ad is fetched or shown to anyone. A load always succeeds and raises OnAdLoaded; Show on a loaded ad
+// no ad is fetched or shown to anyone. A load succeeds and raises OnAdLoaded, or, while a test has set
+// failingLoads, fails and raises OnAdFailedToLoad as the service does offline; Show on a loaded ad
 // raises OnAdOpening (a rewarded video then OnAdStarted and OnAdRewarded) and OnAdClosed, as though the ad
 // were dismissed at once, and leaves it unloaded. Each step goes to the player log.
 using System;
@@ -39,15 +40,24 @@ namespace GoogleMobileAds.Api
     public abstract class Ad
     {
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
-#pragma warning disable CS0067 // raised on a failed load and on a click, which do not happen here
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+#pragma warning disable CS0067 // raised on a click, which does not happen here
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 #pragma warning restore CS0067
+        /// <summary>Set by a test: how many of the next loads, of any ad, fail (no network or no fill).</summary>
+        public static int failingLoads;
         protected string adUnitId;
         private bool loaded;
 
         public void LoadAd(AdRequest request)
         {
+            if (failingLoads > 0)
+            {
+                failingLoads--;
+                Log("failed to load");
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+                return;
+            }
             loaded = true;
             Log("loaded");
             OnAdLoaded?.Invoke(this, EventArgs.Empty);

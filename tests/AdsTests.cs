@@ -1,3 +1,4 @@
+using System;
 using GoogleMobileAds.Api;
 using Xunit;
 
@@ -36,5 +37,21 @@ public class AdsTests : Play
         Assert.Equal(1, Logged("FenvoLio Interstitial is not ready yet."));
         Assert.Equal(0, Logged("FenvoLio HandleInterstitialOpened event received"));
         Assert.True(AdsManager.isAdmobInterstitialLoaded());
+    }
+
+    [Fact]
+    public void AFailedLoadIsRetriedThreeTimesAndAgainAfterALoadSucceeds()
+    {
+        foreach (Action load in new Action[] { AdsManager.loadAdmobIntrestitial, AdsManager.loadAdmobIntrestitialGP, AdsManager.loadAdmobRewardedVideo })
+        {
+            Ad.failingLoads = 5;
+            load();
+            Assert.Equal(1, Ad.failingLoads);
+            Ad.failingLoads = 0;
+            load();
+            Ad.failingLoads = 5;
+            load();
+            Assert.Equal(1, Ad.failingLoads);
+        }
     }
 }

@@ -27,6 +27,7 @@ public abstract class Play : IDisposable
         LevelStatus.isLevelCompleted = LevelStatus.isLevelCrashed = false;
         LevelStatus.isFrontColliderTriggered = LevelStatus.isRearColliderTriggered = false;
         LevelStatus.isDropPoint = LevelStatus.isPickPoint = false;
+        GoogleMobileAds.Api.Ad.failingLoads = 0;
         Console.SetError(log);
         Program.Start();
     }

@@ -15,6 +15,12 @@ public class AdNetwork_Admob : MonoBehaviour
 	/// with any other code using Instance.
 	/// </summary>
 	private static RewardBasedVideoAd 	rewardBasedVideo;
+	/// <summary>
+	/// Failed loads in a row for each slot. A failed load is retried at most maxLoadRetries times,
+	/// and a load that succeeds starts the count over.
+	/// </summary>
+	private static int interstitialRetries, interstitialGPRetries, rewardBasedVideoRetries;
+	private const int maxLoadRetries = 3;
 
     //call admob methods
 	public static void admobLoadBanner(){
@@ -259,14 +265,15 @@ public class AdNetwork_Admob : MonoBehaviour
     /* Interstitial Listeners */
     public static void HandleInterstitialLoaded(object sender, System.EventArgs args)
     {
+        interstitialRetries = 0;
         print("FenvoLio HandleInterstitialLoaded event received.");
     }
 
     public static void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        // Reloads right away on failure, with no delay or retry limit, so a lasting error such as
-        // a bad unit ID makes it retry on every failure.
-        admobLoadInterstitial () ;
+        // Reloads right away on failure, up to maxLoadRetries times in a row, so a lasting error
+        // such as no network stops retrying until the next show or close starts a load.
+        if (interstitialRetries++ < maxLoadRetries) admobLoadInterstitial () ;
         print("FenvoLio HandleInterstitialFailedToLoad event received with message: " + args.Message);
     }
 
@@ -294,12 +301,13 @@ public class AdNetwork_Admob : MonoBehaviour
 
     /* Interstitial GP Listeners */
     public static void HandleInterstitialLoadedGP(object sender, System.EventArgs args) {
+        interstitialGPRetries = 0;
         print("FenvoLio HandleInterstitialLoadedGP event received.");
     }
 
     public static void HandleInterstitialFailedToLoadGP(object sender, AdFailedToLoadEventArgs args) {
-		// Same immediate, unlimited retry as the first slot, but for interstitialGP.
-		admobLoadInterstitialGP () ;
+		// Same limited retry as the first slot, but for interstitialGP.
+		if (interstitialGPRetries++ < maxLoadRetries) admobLoadInterstitialGP () ;
         print("FenvoLio HandleInterstitialFailedToLoadGP event received with message: " + args.Message);
     }
 
@@ -325,13 +333,14 @@ public class AdNetwork_Admob : MonoBehaviour
     /* Rewared Video Listeners */
     public static void HandleRewardBasedVideoLoaded(object sender, System.EventArgs args)
     {
+        rewardBasedVideoRetries = 0;
         print("FenvoLio HandleRewardBasedVideoLoaded event received");
     }
 
     public static void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-		// Immediate reload with no backoff, so a lasting failure keeps retrying.
-		admobLoadRewardedVideo() ;
+		// Same limited retry as the interstitials.
+		if (rewardBasedVideoRetries++ < maxLoadRetries) admobLoadRewardedVideo() ;
         print("FenvoLio HandleRewardBasedVideoFailedToLoad event received with message: " + args.Message);
     }
 
