@@ -47,6 +47,8 @@ namespace UnityEngine
                     Send(behaviour, "FixedUpdate");
             foreach (MonoBehaviour behaviour in Behaviours())
                 Send(behaviour, "Update");
+            Input.lastFrame.Clear();
+            Input.lastFrame.UnionWith(Input.keys);
             foreach (Routine routine in routines.ToList())
             {
                 if (!routine.owner.gameObject.activeInHierarchy)

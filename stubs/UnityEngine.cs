@@ -285,9 +285,12 @@ namespace UnityEngine
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        public static bool GetKey(KeyCode key)
+        /// <summary>The keys that were down in the last frame, kept by the player loop.</summary>
+        internal static readonly HashSet<KeyCode> lastFrame = new HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key)
         {
-            return keys.Contains(key);
+            return keys.Contains(key) && !lastFrame.Contains(key);
         }
 
         public static float GetAxis(string axisName)

@@ -95,6 +95,7 @@ public class GameplayController : MonoBehaviour
 
 
         //Score
+        score = PlayerPrefs.GetInt("score");
         unLockedLevels = PlayerPrefs.GetInt("unlockedLevels");
 
         //Civilians

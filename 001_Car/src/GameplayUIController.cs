@@ -85,6 +85,7 @@ public class GameplayUIController : MonoBehaviour
 
     public void OnHome()
     {
+        Time.timeScale = 1;
         if (isPaused)
         {
             AdsManager.showAdmobIntrestitialGP();

@@ -13,9 +13,9 @@ public class MainMenuController : MonoBehaviour {
 	void Update ()
     {
        
-        // GetKey is true on every frame Escape is held, so both calls below repeat for each of
-        // those frames.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame Escape goes down, so holding it shows the ad and
+        // the prompt once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             AdsManager.showAdmobIntrestitial();
             exitCanvas.gameObject.SetActive(true);
