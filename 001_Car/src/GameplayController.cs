@@ -19,7 +19,7 @@ public class GameplayController : MonoBehaviour
 
     private int score;
     private int levelno;
-    private LevelStatus levelStausObject;
+    private LevelStatus levelStatusObject;
     private int unLockedLevels;
 
     public GameObject[] outsideLevel_1_Civilians,
@@ -38,7 +38,7 @@ public class GameplayController : MonoBehaviour
     /// </summary>
     private List<GameObject[]> outsideLevel_Civilians = new List<GameObject[]>();
 
-    private GameObject[] insideLevel_Civilians;
+    private GameObject[] outsideCivilians;
     public GameObject inside_civilian1, inside_civilian2;
 
     private bool civilian_Picked, civilian_Dropped;
@@ -58,7 +58,7 @@ public class GameplayController : MonoBehaviour
     private bool isLevelCompleted;
 
     public Text timeText, LevelText;
-    private int time;
+    private int seconds;
     private int minutes;
     private bool timesup;
 
@@ -101,7 +101,7 @@ public class GameplayController : MonoBehaviour
         //Civilians
 
         //OutSide Civilians
-        insideLevel_Civilians = outsideLevel_Civilians[levelno - 1];
+        outsideCivilians = outsideLevel_Civilians[levelno - 1];
 
         //Inside Civilians
         inside_civilian1.gameObject.SetActive(false);
@@ -133,37 +133,37 @@ public class GameplayController : MonoBehaviour
             isSliderLoading = false;
 
             // Start positions sit one below the level number: level 1 uses playerStartPos[0]. The
-            // clock starts at minutes:time, e.g. 1:50, which is 110 seconds.
+            // clock starts at minutes:seconds, e.g. 1:50, which is 110 seconds.
             if (levelno == 1)
             {
                 player.transform.position = playerStartPos[0].transform.position;
 				//levelsTime
-                time = 50;
+                seconds = 50;
                 minutes = 1;
             }
 
             else if (levelno == 2)
             {
                 player.transform.position = playerStartPos[1].transform.position;
-                time = 10;
+                seconds = 10;
                 minutes = 3;
             }
             else if (levelno == 3)
             {
                 player.transform.position = playerStartPos[2].transform.position;
-                time =20;
+                seconds =20;
                 minutes = 3;
             }
             else if (levelno == 4)
             {
                 player.transform.position = playerStartPos[3].transform.position;
-                time = 30;
+                seconds = 30;
                 minutes =3;
             }
             else if (levelno == 5)
             {
                 player.transform.position = playerStartPos[4].transform.position;
-                time = 50;
+                seconds = 50;
 				minutes =3;
             }
             else if (levelno == 6)
@@ -195,29 +195,29 @@ public class GameplayController : MonoBehaviour
 	
 	void TimerIncrease () 
 	{
-		if(time.Equals(60))
+		if(seconds.Equals(60))
 		{
-			time = 0;
+			seconds = 0;
 			minutes++;
 		}
 		else
 		{
-			time++;
+			seconds++;
 		}
 		
-		if(time < 10 && minutes < 10)
+		if(seconds < 10 && minutes < 10)
 		{
-			timeText.text = "0"+minutes.ToString()+":0"+time.ToString();
+			timeText.text = "0"+minutes.ToString()+":0"+seconds.ToString();
 		}
 		
-		else if(time >=10 && minutes < 10)
+		else if(seconds >=10 && minutes < 10)
 		{
-			timeText.text = "0"+minutes.ToString()+":"+time.ToString();
+			timeText.text = "0"+minutes.ToString()+":"+seconds.ToString();
 		}
 		
-		else if(time >=10 && minutes > 10)
+		else if(seconds >=10 && minutes > 10)
 		{
-			timeText.text = minutes.ToString()+":"+time.ToString();
+			timeText.text = minutes.ToString()+":"+seconds.ToString();
 		}
 	}
 	/// <summary>
@@ -226,33 +226,33 @@ public class GameplayController : MonoBehaviour
 	/// </summary>
 	void TimerDecrease () 
 	{
-		if(time.Equals(0))
+		if(seconds.Equals(0))
 		{
-			if(minutes == 0 && time == 0){time = 0;}
-			else{time = 59;}
+			if(minutes == 0 && seconds == 0){seconds = 0;}
+			else{seconds = 59;}
 
 			if(minutes >0){minutes--;}
 			
 		}
 		else
 		{
-			time--;
+			seconds--;
 		}
 
 		// Pads with zeros, e.g. 3 minutes 5 seconds shows "03:05".
-		if(time < 10 && minutes < 10)
+		if(seconds < 10 && minutes < 10)
 		{
-			timeText.text = "0"+minutes.ToString()+":0"+time.ToString();
+			timeText.text = "0"+minutes.ToString()+":0"+seconds.ToString();
 		}
 		
-		else if(time >=10 && minutes < 10)
+		else if(seconds >=10 && minutes < 10)
 		{
-			timeText.text = "0"+minutes.ToString()+":"+time.ToString();
+			timeText.text = "0"+minutes.ToString()+":"+seconds.ToString();
 		}
 		
-		else if(time >=10 && minutes > 10)
+		else if(seconds >=10 && minutes > 10)
 		{
-			timeText.text = minutes.ToString()+":"+time.ToString();
+			timeText.text = minutes.ToString()+":"+seconds.ToString();
 		}
 	}
 
@@ -317,7 +317,7 @@ public class GameplayController : MonoBehaviour
 		LevelText.text = string.Empty+levelno;
 		// timesup makes the time-up sound and canvas fire once. wait() then freezes the game after
 		// 2 seconds.
-		if(!timesup && time == 0 && minutes == 0)
+		if(!timesup && seconds == 0 && minutes == 0)
 		{
 
             level_failed.Play();
@@ -361,9 +361,9 @@ public class GameplayController : MonoBehaviour
             enteringPoint.Play();
 
                 // Hides the civilians waiting outside and shows the two inside the car.
-                for (int i = 0; i < insideLevel_Civilians.Length; i++)
+                for (int i = 0; i < outsideCivilians.Length; i++)
                 {
-                    insideLevel_Civilians[i].gameObject.SetActive(false);
+                    outsideCivilians[i].gameObject.SetActive(false);
                 }
                 inside_civilian1.gameObject.SetActive(true);
                 inside_civilian2.gameObject.SetActive(true);
