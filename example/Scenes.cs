@@ -31,7 +31,7 @@ public static class Scenes
         selection.totalGameLevels = 5;
         selection.gameLevels = Make("GameLevels");
         // Level 1 is never locked, so its lock is hidden from the start.
-        for (int level = 1; level <= 5; level++)
+        for (int level = 1; level <= selection.totalGameLevels; level++)
             Make("Lock", Make("Level" + level + "Button", selection.gameLevels), level > 1);
     }
 
